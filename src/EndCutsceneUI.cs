@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class EndCutsceneUI : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public enum GameMode
+{
+    Menu,
+    Loading,
+    Cutscene,
+    Game,
+}

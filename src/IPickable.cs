@@ -1,0 +1,11 @@
+using UnityEngine;
+using System.Collections;
+
+public interface IPickable 
+{
+    void StartGrabRoutine();
+
+    IEnumerator GrabCoroutine();
+
+    void EndGrab();
+}
