@@ -36,7 +36,7 @@ public class Door : InteractiveEntity {
             InteractionMode = MouseMode.Look;
         } else {
             // Back only chooses which cursor shows; Used loads NextRoom for either mode.
-            InteractionMode = Back ? MouseMode.Back : MouseMode.Next;
+            InteractionMode = Back ? MouseMode.GoBack : MouseMode.Go;
         }
     }
 }

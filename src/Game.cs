@@ -2,13 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public enum GameMode
-{
-    Menu,
-    Loading,
-    Game
-}
-
 public class Game : BehaviourSingleton<Game>
 {
     public GameMode CurrentMode;

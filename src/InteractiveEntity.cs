@@ -12,7 +12,7 @@ public class InteractiveEntity : MonoBehaviour {
     private GameMenuScreen _gameScreen;
 
     void Awake() {
-        InteractionMode = Usable ? MouseMode.Enabled : MouseMode.Look;
+        InteractionMode = Usable ? MouseMode.Use : MouseMode.Look;
     }
 
     void Start() {
