@@ -69,10 +69,8 @@ public class CalendarTile : InteractiveEntity, IPickable {
         _hits = new RaycastHit2D[1];
         BehaviourSingleton<CursorDrawer>.Instance.CurrentMode = MouseMode.Use;
         _renderer.sortingOrder = _originalSortingOrder;
-        if(Physics2D.GetRayIntersectionNonAlloc(Camera.main.ScreenPointToRay(Input.mousePosition), _hits, Mathf.Infinity, 1 << LayerMask.NameToLayer("CalendarHoles")) > 0) {
+        if(Physics2D.GetRayIntersectionNonAlloc(Camera.main.ScreenPointToRay(Input.mousePosition), _hits, Mathf.Infinity, 1 << LayerMask.NameToLayer("CalendarHoles")) > 0 && !_hits[0].transform.GetComponent<CalendarHole>().Occupied) {
             _hole = _hits[0].transform.GetComponent<CalendarHole>();
-            // If this slot is already occupied, SetTile leaves the tile where it was dropped, but
-            // the tile still keeps the slot as its hole.
             _hole.SetTile(transform);
         }else {
             transform.position = _startingPosition;

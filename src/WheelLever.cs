@@ -72,7 +72,7 @@ public class WheelLever : InteractiveEntity,IPickable
         {
             if (previousAngle < 90 && angle > 270)
             {
-                _degreesMoved -= (angle-(360- previousAngle));
+                _degreesMoved -= (360-angle+previousAngle);
             }else
                 _degreesMoved += (angle - previousAngle);
         }
