@@ -111,34 +111,11 @@ public static class Temple {
         Exit(rooms[1], rooms[2], "puzzle_4");
 
         // 3. Nine glyphs, six of them right.
-        Level5Puzzle level5 = Make("Level5Puzzle", rooms[2], 0, 0).AddComponent<Level5Puzzle>();
-        PressableEntity2[] glyphs = new PressableEntity2[9];
-        for(int i = 0; i < glyphs.Length; i++) {
-            glyphs[i] = Tile<PressableEntity2>("Glyph" + (i + 1), rooms[2], i % 3 - 1, 1 - i / 3);
-        }
-        level5.Tile1 = glyphs[0];
-        level5.Tile2 = glyphs[1];
-        level5.Tile3 = glyphs[2];
-        level5.Tile4 = glyphs[3];
-        level5.Tile5 = glyphs[4];
-        level5.Tile6 = glyphs[5];
-        level5.Tile7 = glyphs[6];
-        level5.Tile8 = glyphs[7];
-        level5.Tile9 = glyphs[8];
+        Tiles<PressableEntity2>(Make("Level5Puzzle", rooms[2], 0, 0).AddComponent<Level5Puzzle>(), 9, "Glyph", rooms[2], -1, 1);
         Exit(rooms[2], rooms[3], "puzzle_5");
 
         // 4. Six blocks that flip their neighbours, the serpent lever and the dog statue.
-        Level7Puzzle level7 = Make("Level7Puzzle", rooms[3], 0, 0).AddComponent<Level7Puzzle>();
-        PressableJustEvents[] blocks = new PressableJustEvents[6];
-        for(int i = 0; i < blocks.Length; i++) {
-            blocks[i] = Tile<PressableJustEvents>("Block" + (i + 1), rooms[3], i % 3 - 3, 1.5f - i / 3);
-        }
-        level7.Tile1 = blocks[0];
-        level7.Tile2 = blocks[1];
-        level7.Tile3 = blocks[2];
-        level7.Tile4 = blocks[3];
-        level7.Tile5 = blocks[4];
-        level7.Tile6 = blocks[5];
+        Tiles<PressableJustEvents>(Make("Level7Puzzle", rooms[3], 0, 0).AddComponent<Level7Puzzle>(), 6, "Block", rooms[3], -3, 1.5f);
         SerpentLever serpentLever = Thing<SerpentLever>("SerpentLever", rooms[3], 0.5f, -1.5f);
         serpentLever.Usable = false;
         serpentLever.NonUsableText = "A serpent carved in the floor. It will not move.";
@@ -230,6 +207,13 @@ public static class Temple {
         T tile = Thing<T>(name, parent, x, y);
         tile.NonUsableText = "This one will not move any more.";
         return tile;
+    }
+
+    // Rows of three tiles, wired to the puzzle's fields Tile1, Tile2, ...
+    static void Tiles<T>(MonoBehaviour puzzle, int count, string name, GameObject room, float left, float top) where T : InteractiveEntity, new() {
+        for(int i = 0; i < count; i++) {
+            puzzle.GetType().GetField("Tile" + (i + 1)).SetValue(puzzle, Tile<T>(name + (i + 1), room, left + i % 3, top - i / 3));
+        }
     }
 
     // The room's locked door to the next room, opened by its milestones if it has any.
