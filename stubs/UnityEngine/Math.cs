@@ -118,12 +118,12 @@ namespace UnityEngine {
         }
     }
 
+    // Always along +z, the way the camera looks.
     public struct Ray {
-        public Vector3 origin, direction;
+        public Vector3 origin;
 
-        public Ray(Vector3 origin, Vector3 direction) {
+        public Ray(Vector3 origin) {
             this.origin = origin;
-            this.direction = direction;
         }
     }
 
