@@ -28,6 +28,8 @@ public class CameraManager : BehaviourSingleton<CameraManager> {
         if(aspectRatioVariance != _previousAspectRatioVariance) {
             if(aspectRatioVariance.x < 1 || aspectRatioVariance.y < 1) {
                 Camera.main.rect = new Rect((1 - aspectRatioVariance.x) / 2, (1 - aspectRatioVariance.y) / 2, aspectRatioVariance.x, aspectRatioVariance.y);
+            }else {
+                Camera.main.rect = new Rect(0, 0, 1, 1);
             }
             Screen.SetResolution(Screen.width, Screen.height, Screen.fullScreen);
             _previousAspectRatioVariance = aspectRatioVariance;

@@ -58,9 +58,10 @@ public class CloudSpawner : MonoBehaviour {
     private void ActivateAndPositionCloud(Vector2 startPos) {
         GameObject cloud = GetPooledObject();
         if(cloud != null) {
-	        cloud.SetActive(true);
             cloud.transform.parent = _transform;
             cloud.transform.position = startPos;
+	        cloud.SetActive(true);
+            cloud.GetComponent<Cloud>().OnCloudExitedWindow -= CloudDestroyed;
             cloud.GetComponent<Cloud>().OnCloudExitedWindow += CloudDestroyed;
         }
     }

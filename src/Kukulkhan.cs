@@ -41,12 +41,12 @@ public class Kukulkhan : MonoBehaviour
         }
         
 
-        if (sceneCounter == showFirstTextBubbleCounter)
+        if (sceneCounter == showFirstTextBubbleCounter && sceneStatus == SceneState.Starting)
         {
            _gameScreen.WriteText("For ages I has't been waiting for a mortal to release me from mine slumber. Alas, mine reign wilt cometh back, for those humans has't to payeth for the damage caused to the earth, air and water.");
            sceneStatus = SceneState.FirstTextBubbleDone;
         }
-        else if (sceneCounter == showSecondTextBubbleCounter)
+        else if (sceneCounter == showSecondTextBubbleCounter && sceneStatus == SceneState.FirstTextBubbleDone)
         {
             _gameScreen.WriteText("Oh mortal responsible for freeing the allmighty Kukulkan, enjoy the rest of thyne days as thou has't gained the right to outlive thy fellow humans while I destroy those folk.");
             sceneStatus = SceneState.SecondTextBubbleDone;

@@ -1,7 +1,7 @@
 /*
  * Lever that can be dragged once activated, either in Awake when Usable is already set or when a
  * pickable item is dropped into it as its holder. Dragging turns the rotating sprite toward the
- * mouse between 0 and 90 degrees. Reaching 90 ends the drag, plays a sound and raises
+ * mouse between 0 and 90 degrees. Reaching 90 ends the drag for good, plays a sound and raises
  * OnLeverPulled, while letting go earlier snaps it back to 0.
  */
 using UnityEngine;
@@ -25,7 +25,7 @@ public class Lever : HolderEntity, IPickable {
     public override void Used() {
         if(!Usable) {
             base.Used();
-        }else {
+        }else if(RealLever.Angle < 90) {
             StartGrabRoutine();
         }
     }

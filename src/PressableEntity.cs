@@ -43,7 +43,9 @@ public class PressableEntity : InteractiveEntity {
         if(!Usable) {
             base.Used();
         } else {
-	        _objectAnimator.SetTrigger("hit");
+            if(_objectAnimator != null) {
+                _objectAnimator.SetTrigger("hit");
+            }
             SoundFXManager.PlayTilePush();
             if(OnUse != null) {
                 OnUse(this, this.gameObject.name);

@@ -48,7 +48,7 @@ public class SerpentLever : InteractiveEntity, IPickable
         {
             base.Used();
         }
-        else
+        else if ((Vector2)Knob.position != (Vector2)PathPoints[PathPoints.Count - 1].position)
         {
             StartGrabRoutine();
         }

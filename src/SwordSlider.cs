@@ -28,7 +28,7 @@ public class SwordSlider : HolderEntity, IPickable
         {
             base.Used();
         }
-        else
+        else if ((Vector2)Knob.position != (Vector2)PathPoints[PathPoints.Count - 1].position)
         {
             StartGrabRoutine();
         }

@@ -44,6 +44,7 @@ public class UIManager : BehaviourSingleton<UIManager>
         {
             case UIMode.Main:
 				ChangeScreen(MainMenu);
+                MainMenu.GetComponent<CanvasGroup>().alpha = 1.0f;
                 CurrentMode = mode;
                 break;
             case UIMode.Game:

@@ -15,6 +15,8 @@ public class FrameTests : TempleTest {
         Assert.Equal(UIMode.Game, UIManager.Instance.CurrentMode);
         Assert.StartsWith("You are a famous archeologist", Shown);
         Assert.True(Find("Player").activeInHierarchy);
+        UIManager.Instance.ChangeMode(UIMode.Main);
+        Assert.Equal(1, Get<CanvasGroup>("MainMenu").alpha);
     }
 
     [Fact]
@@ -95,6 +97,9 @@ public class FrameTests : TempleTest {
         Assert.Equal(new[] { 0.02f, 0.125f, 0.96f, 0.75f }, new[] { camera.rect.x, camera.rect.y, camera.rect.width, camera.rect.height }, (a, b) => System.Math.Abs(a - b) < 1e-5);
         Assert.Equal(2.8125f, camera.orthographicSize);
         Assert.Equal(3, Get<CanvasScaler>("Canvas").scaleFactor);
+        Screen.SetResolution(1280, 720, false);
+        Play.Wait(0.1f);
+        Assert.Equal(new[] { 0f, 0f, 1f, 1f }, new[] { camera.rect.x, camera.rect.y, camera.rect.width, camera.rect.height });
     }
 
     [Fact]
@@ -108,9 +113,10 @@ public class FrameTests : TempleTest {
             Play.Wait(1);
         }
         Assert.False(cloud.activeInHierarchy);
-        for(int s = 0; s < 100 && !cloud.activeInHierarchy; s++) {
+        for(int s = 0; s < 100 && cloud.transform.position.x >= 4; s++) {
             Play.Wait(1);
         }
+        Assert.True(cloud.activeInHierarchy);
         Assert.True(cloud.transform.position.x < -3);
         Assert.True(sky.PooledObjects.Count <= sky.MaxAmountPooled);
     }

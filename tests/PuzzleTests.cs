@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -51,11 +52,18 @@ public class PuzzleTests : TempleTest {
 
     [Fact]
     public void StateReaderMakesItsEntityUsableOnItsTriggersEvents() {
-        Enter(2);
+        InteractiveEntity inscription = Get<InteractiveEntity>("Inscription");
+        inscription.gameObject.AddComponent<StateReader>().Triggers = new List<InteractiveEntity> { Get<PressableEntity>("Serpent"), Get<Lever>("Lever") };
+        Enter(1);
+        Click("Serpent", "Serpent");
+        Assert.False(inscription.Usable);
+        WorldManager.Instance.LoadNextRoom(Find("Room2"));
+        Play.Wait(1);
         Play.Drag(-3, -2, -1.5f, 1);
         Assert.False(Get<DroppingWall>("Wall").Usable);
         Play.Drag(-1.5f, 1, -1.5f, -1);
         Assert.True(Get<DroppingWall>("Wall").Usable);
+        Assert.True(inscription.Usable);
     }
 
     [Fact]
@@ -228,7 +236,7 @@ public class PuzzleTests : TempleTest {
         Assert.StartsWith("For ages", Shown);
         Play.Wait(1);
         Play.Click(-4, 2.5f);
-        Play.Wait(2);
+        Play.Wait(3);
         Assert.StartsWith("Oh mortal", Shown);
         Play.Click(-4, 2.5f);
         Play.Wait(2);
