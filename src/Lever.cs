@@ -53,7 +53,7 @@ public class Lever : HolderEntity, IPickable {
             direction = new Vector3(transform.localScale.x < 0 ? Input.mousePosition.x - position.x : position.x - Input.mousePosition.x, position.y - Input.mousePosition.y);
             // Converts radians to degrees. A cursor level with the pivot on the pulling side gives
             // 0 + 45 = 45 before clamping.
-            angle = Mathf.RoundToInt(Mathf.Atan2(direction.y, direction.x) * 57.29578f);
+            angle = Mathf.RoundToInt(Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
             angle += 45;
             angle = Mathf.Clamp(angle, 0, 90);
             RealLever.Angle = angle;
