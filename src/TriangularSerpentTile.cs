@@ -11,10 +11,6 @@ public class TriangularSerpentTile : MonoBehaviour
   private Animator _animator;
   private bool _enable;
 
-  public TriangularSerpentTile()
-  {
-  }
-
   private void Awake()
   {
     _animator = GetComponent<Animator>();
