@@ -37,6 +37,6 @@ public class WorldManager : BehaviourSingleton<WorldManager>
 
     public bool CheckMilestone(string text)
     {
-        return (MilestonesCompleted.Find(x => x == text)) != null? true : false;
+        return MilestonesCompleted.Find(x => x == text) != null;
     }
 }
