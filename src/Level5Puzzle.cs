@@ -50,7 +50,7 @@ public class Level5Puzzle : MonoBehaviour
     {
         if(!validTiles.Contains(interactive)) 
         {
-            LooseCondition();
+            LoseCondition();
             return;
         }
         pressedTiles.Add(interactive);
@@ -74,7 +74,7 @@ public class Level5Puzzle : MonoBehaviour
         BehaviourSingleton<WorldManager>.Instance.AddMilestone("puzzle_5");
     }
 
-    private void LooseCondition()
+    private void LoseCondition()
     {
         BehaviourSingleton<Game>.Instance.Die("The door closes behind you. Snakes fall from the ceiling and bite you. Shortly after you fall victim to the poison . You're dead.");
     }
