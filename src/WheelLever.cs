@@ -46,8 +46,8 @@ public class WheelLever : InteractiveEntity,IPickable
         //change wheel angle to match angle towards cursor, while dragging
         while (Input.GetMouseButton(0))
         {
-            Vector3 cursorPosition = Camera.main.WorldToScreenPoint(transform.position);
-            Vector3 targetDir = Input.mousePosition - cursorPosition;
+            Vector3 wheelScreenPosition = Camera.main.WorldToScreenPoint(transform.position);
+            Vector3 targetDir = Input.mousePosition - wheelScreenPosition;
             _currentAngle = Mathf.RoundToInt(Mathf.Atan2(targetDir.y, targetDir.x) * Mathf.Rad2Deg);
             _currentAngle -= 90;
             _currentAngle %= 360;
