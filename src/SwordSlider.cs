@@ -62,7 +62,7 @@ public class SwordSlider : HolderEntity, IPickable
 
     private void CalculatePossibleMovements()
     {
-        if ((PathPoints[_currentPoint]).position.x == PathPoints[_nextPoint].position.x)
+        if (PathPoints[_currentPoint].position.x == PathPoints[_nextPoint].position.x)
         {
             _possibleMovements = new Vector2(0, 1);
         }
@@ -77,13 +77,13 @@ public class SwordSlider : HolderEntity, IPickable
         //returns a position between the current two points
         Vector3 targetPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         targetPos.z = 0;
-        if ((PathPoints[_currentPoint]).position.x < PathPoints[_nextPoint].position.x)
+        if (PathPoints[_currentPoint].position.x < PathPoints[_nextPoint].position.x)
         {
-            targetPos.x = Mathf.Clamp(targetPos.x, (PathPoints[_currentPoint]).position.x, (PathPoints[_nextPoint]).position.x);
+            targetPos.x = Mathf.Clamp(targetPos.x, PathPoints[_currentPoint].position.x, PathPoints[_nextPoint].position.x);
         }
         else
         {
-            targetPos.x = Mathf.Clamp(targetPos.x, (PathPoints[_nextPoint]).position.x, (PathPoints[_currentPoint]).position.x);
+            targetPos.x = Mathf.Clamp(targetPos.x, PathPoints[_nextPoint].position.x, PathPoints[_currentPoint].position.x);
         }
 
         if (PathPoints[_currentPoint].position.y < PathPoints[_nextPoint].position.y)
@@ -110,7 +110,7 @@ public class SwordSlider : HolderEntity, IPickable
 
     private void CheckNextPathPoints()
     {
-        if (Vector2.Distance((Vector2)Knob.position, (Vector2)PathPoints[_nextPoint].position) <= 0.05)
+        if (Vector2.Distance(Knob.position, PathPoints[_nextPoint].position) <= 0.05)
         {
             Knob.position = PathPoints[_nextPoint].position;
             _currentPoint = _nextPoint;
